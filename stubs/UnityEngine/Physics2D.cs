@@ -8,14 +8,15 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1, gravityScale = 1;
+        public float gravityScale = 1;
         Vector2 force;
 
         public void AddForce(Vector2 force) => this.force += force;
 
         internal void Step(List<Collider2D> walls)
         {
-            velocity += (Physics2D.gravity * gravityScale + force * (1 / mass)) * Time.deltaTime;
+            // Every body weighs one unit of mass, so a force adds its own size to the velocity each second.
+            velocity += (Physics2D.gravity * gravityScale + force) * Time.deltaTime;
             force = default;
             Move(velocity.x * Time.deltaTime, 0, walls);
             Move(0, velocity.y * Time.deltaTime, walls);
@@ -73,7 +74,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static Vector2 gravity = new(0, -9.81f);
+        internal static readonly Vector2 gravity = new(0, -9.81f);
         internal static HashSet<(Collider2D, Collider2D)> touching = new();
 
         /// <summary>
