@@ -162,8 +162,8 @@ public class PlayerController : MonoBehaviour
             rb.AddForce(new Vector2(0, thrust));
         }
 
-        // if the player is in air and not grounded, and is jumping, jetpack timer is lowered by the rate.deltatime/
-        if (!isGrounded && Input.GetButton("Jump") && jumpTimer <= 0f )
+        // if the player is in air and not grounded, and is jumping, jetpack timer is lowered by the rate.deltatime while fuel lasts/
+        if (!isGrounded && Input.GetButton("Jump") && jumpTimer <= 0f && jetpackTimer > 0f)
         {
             // jetpack is active while player still jumpings
             

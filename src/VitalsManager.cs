@@ -72,8 +72,8 @@ public class VitalsManager : MonoBehaviour
     /// <param name="value">Value can be a negative or positive value.</param>
     public void UpdateHealth(int value)
     {
-        // No clamp, so health can go past the max or below zero, and no death is handled here.
-        playerHealth += value;
+        // Kept within 0..playerMaxHealth, so the bar shows every change; no death is handled here.
+        playerHealth = Mathf.Clamp(playerHealth + value, 0, playerMaxHealth);
     }
     /// <summary>
     /// Will update the jetpack values, such as the fuel outside of the playercontroller.

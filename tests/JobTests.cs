@@ -58,7 +58,7 @@ public class JobTests
         Assert.True(Rise > rise - 20 * Fall + 1);
         Assert.True(Fuel < 2);
         level.Command("jump 150");
-        Assert.True(Fuel <= 0);
+        Assert.InRange(Fuel, -0.02f, 0f);
         rise = Rise;
         level.Command("jump");
         Assert.Equal(rise - Fall, Rise, 3);
@@ -145,9 +145,13 @@ public class JobTests
     {
         var (health, fuel) = (level.vitals.healthBar, level.vitals.fuelBar);
         Assert.Equal((100f, 100f, 2f, 2f), (health.value, health.maxValue, fuel.value, fuel.maxValue));
+        level.Command("health 30");
         level.Command("health -30");
         level.Command("maxhealth 20");
         Assert.Equal((70f, 120f), (health.value, health.maxValue));
+        level.Command("health -200");
+        level.Command("health 50");
+        Assert.Equal(50f, health.value);
         level.Command("fuel -1");
         Assert.Equal(1f, fuel.value, 3);
         level.Command("maxfuel 1");
